@@ -35,6 +35,7 @@ namespace UnityEngine {
         public GameObject gameObject { get; internal set; }
         public Transform transform => gameObject.transform;
         public T GetComponent<T>() => gameObject.GetComponent<T>();
+        internal virtual Component Clone() => (Component)MemberwiseClone();
     }
 
     public class MonoBehaviour : Component { }

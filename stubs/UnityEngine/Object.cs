@@ -53,8 +53,6 @@ namespace UnityEngine {
             return copy;
         }
 
-        internal virtual Component Clone() => (Component)MemberwiseClone();
-
         /// <summary>Destroys a GameObject with its components and children.</summary>
         public static void Destroy(Object obj) {
             obj.destroyed = true;
