@@ -137,14 +137,12 @@ public static class Host {
             var prefab = new GameObject("LevelButton");
             prefab.AddComponent<Button>();
             var logics = prefab.AddComponent<ButtonLevel>();
-            logics.LevelText = new GameObject("Text").AddComponent<Text>();
-            logics.LevelText.transform.SetParent(prefab.transform, false);
-            logics.Star = new GameObject("Star").AddComponent<Image>();
-            logics.Star.transform.SetParent(prefab.transform, false);
+            logics.LevelText = Make("Text", prefab.transform).AddComponent<Text>();
+            logics.Star = Make("Star", prefab.transform).AddComponent<Image>();
             logics.Star.gameObject.SetActive(false);
             Set(manager, "Button", prefab);
-            Set(manager, "levels", Levels(manager, "levels", 1, 2, 3, 4));
-            Set(manager, "levels02", Levels(manager, "levels02", 5, 6, 7, 8));
+            SetLevels(manager, "levels", 1, 2, 3, 4);
+            SetLevels(manager, "levels02", 5, 6, 7, 8);
         } else if (scene.StartsWith("Level")) {
             Make("LevelManager", null).AddComponent<ThisLevelManager>().ThisLevel = scene;
             var tutorial = Make("Tutorial", null).AddComponent<TutorialManage>();
@@ -176,7 +174,7 @@ public static class Host {
     static void Set(object target, string field, object value) => target.GetType().GetField(field).SetValue(target, value);
 
     /// <summary>The Inspector's level list: only the first level has Unlocked ticked.</summary>
-    static object Levels(object manager, string field, params int[] numbers) {
+    static void SetLevels(object manager, string field, params int[] numbers) {
         var type = manager.GetType().GetField(field).FieldType;
         var list = (IList)Activator.CreateInstance(type);
         foreach (var number in numbers) {
@@ -185,6 +183,6 @@ public static class Host {
             Set(level, "Unlocked", number == 1);
             list.Add(level);
         }
-        return list;
+        Set(manager, field, list);
     }
 }
