@@ -64,8 +64,7 @@ public class Stage01Manager : MonoBehaviour {
                 btnLogics.LevelText.text = levelButton.Level.ToString();
             }
             // Only a saved 1 shows the star; any other value leaves the prefab's own star state.
-            var starBool = PlayerPrefs.GetInt("Level1_" + levelButton.Level + "Star");
-            if (starBool == 1) {
+            if (PlayerPrefs.GetInt("Level1_" + levelButton.Level + "Star") == 1) {
                 btnLogics.Star.gameObject.SetActive(true);
             }
 
@@ -92,8 +91,7 @@ public class Stage01Manager : MonoBehaviour {
                 btnLogics.LevelText.gameObject.SetActive(levelButton.Unlocked);
                 btnLogics.LevelText.text = levelButton.Level.ToString();
             }
-            var starBool = PlayerPrefs.GetInt("Level1_" + levelButton.Level + "Star");
-            if (starBool == 1) {
+            if (PlayerPrefs.GetInt("Level1_" + levelButton.Level + "Star") == 1) {
                 btnLogics.Star.gameObject.SetActive(true);
             }
 

@@ -60,8 +60,7 @@ public class Stage04Manager : MonoBehaviour {
                 btnLogics.LevelText.text = levelButton.Level.ToString();
             }
             // Only a saved 1 shows the star; any other value leaves the prefab's star state.
-            var starBool = PlayerPrefs.GetInt("Level4_" + levelButton.Level + "Star");
-            if (starBool == 1) {
+            if (PlayerPrefs.GetInt("Level4_" + levelButton.Level + "Star") == 1) {
                 btnLogics.Star.gameObject.SetActive(true);
             }
 
@@ -86,8 +85,7 @@ public class Stage04Manager : MonoBehaviour {
                 btnLogics.LevelText.gameObject.SetActive(levelButton.Unlocked);
                 btnLogics.LevelText.text = levelButton.Level.ToString();
             }
-            var starBool = PlayerPrefs.GetInt("Level4_" + levelButton.Level + "Star");
-            if (starBool == 1) {
+            if (PlayerPrefs.GetInt("Level4_" + levelButton.Level + "Star") == 1) {
                 btnLogics.Star.gameObject.SetActive(true);
             }
 
