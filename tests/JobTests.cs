@@ -7,7 +7,7 @@ using Xunit;
 // PlayerPrefs, the scene and the singletons are static: the tests run one at a time.
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
-/// <summary>One test a job of ../shared/JOBS.md, through the example's scenes and clicks.</summary>
+/// <summary>One test a job the menus offer, through the example's scenes and clicks.</summary>
 public class JobTests {
     /// <summary>Saves each key as 1, then starts as the example does.</summary>
     internal static void Start(params string[] saved) {
